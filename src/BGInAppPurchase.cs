@@ -83,7 +83,7 @@ public class BGInAppPurchase: UnityEngine.MonoBehaviour
 	
 	private void OnProcessingPurchasedProduct(GooglePurchaseTemplate purchase) {
 		
-		if (purchase.packageName.Equals (PRODUCT_ID_NO_ADS)) {
+		if (purchase.SKU.Equals (PRODUCT_ID_NO_ADS)) {
 			noadsBought = true;
 		}
 	}

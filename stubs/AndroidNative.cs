@@ -126,7 +126,6 @@ public class GoogleMobileAdBanner
 public class GooglePurchaseTemplate
 {
 	public string SKU;
-	public string packageName;
 }
 
 public class BillingResult

@@ -33,4 +33,17 @@ public class GameTests
 		Assert.Equal("menu", music.clip.name);
 		Assert.True(music.isPlaying);
 	}
+
+	[Fact]
+	public void BoughtNoAdsStopsBannersAndUnpaidPurchaseFails()
+	{
+		SA_Singleton<AndroidInAppPurchaseManager>.Instance.inventory.purchases.Add(new GooglePurchaseTemplate { SKU = BGInAppPurchase.PRODUCT_ID_NO_ADS });
+		Run("wait 2.2", "send Canvas OnButtonClick 101", "wait 0.1");
+		Assert.DoesNotContain("banner shown", output.ToString());
+
+		Program.Start();
+		Run("wait 2.2", "send Canvas OnButtonClick 107", "wait 0.1", "send Canvas OnButtonClick 101", "wait 0.1");
+		Assert.Contains("purchase of " + BGInAppPurchase.PRODUCT_ID_NO_ADS + " failed", output.ToString());
+		Assert.Contains("banner shown", output.ToString());
+	}
 }
