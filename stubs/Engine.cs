@@ -33,8 +33,7 @@ namespace UnityEngine
 			Time.timeScale = 1;
 			Time.clock = 0;
 			Application.platform = RuntimePlatform.Android;
-			PlayerPrefs.ints.Clear();
-			PlayerPrefs.floats.Clear();
+			PlayerPrefs.values.Clear();
 			UnityEngine.Advertisements.Advertisement.Reset();
 			AndroidInAppPurchaseManager.Reset();
 			GooglePlayConnection.Reset();

@@ -40,30 +40,30 @@ namespace UnityEngine
 		}
 	}
 
-	// Kept in memory while the process runs.
+	// Kept in memory while the process runs. A key holds one value; read as another type it gives
+	// the default.
 	public static class PlayerPrefs
 	{
-		internal static Dictionary<string, int> ints = new Dictionary<string, int>();
-		internal static Dictionary<string, float> floats = new Dictionary<string, float>();
+		internal static Dictionary<string, object> values = new Dictionary<string, object>();
 
 		public static int GetInt(string key, int defaultValue)
 		{
-			return ints.GetValueOrDefault(key, defaultValue);
+			return values.GetValueOrDefault(key) is int value ? value : defaultValue;
 		}
 
 		public static void SetInt(string key, int value)
 		{
-			ints[key] = value;
+			values[key] = value;
 		}
 
 		public static float GetFloat(string key, float defaultValue)
 		{
-			return floats.GetValueOrDefault(key, defaultValue);
+			return values.GetValueOrDefault(key) is float value ? value : defaultValue;
 		}
 
 		public static void SetFloat(string key, float value)
 		{
-			floats[key] = value;
+			values[key] = value;
 		}
 	}
 
