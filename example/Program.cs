@@ -119,8 +119,9 @@ public static class Program
 	{
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
+		KeyCode key = KeyCode.Escape;
 		switch (words[0]) {
-			case "wait":
+			case "wait" when words.Length > 1 && Argument(words[1]) is not string:
 				Engine.Run(Number(words[1]));
 				return Status();
 			case "send" when target != null && words.Length > 2:
@@ -129,8 +130,8 @@ public static class Program
 			case "hit" when target != null && words.Length > 2 && GameObject.Find(words[2]) != null:
 				target.SendMessage("OnCollisionEnter2D", new Collision2D(GameObject.Find(words[2])));
 				break;
-			case "key":
-				Engine.PressKey(Enum.Parse<KeyCode>(words[1]));
+			case "key" when words.Length > 1 && Enum.TryParse(words[1], out key):
+				Engine.PressKey(key);
 				break;
 			case "pause":
 			case "resume":

@@ -32,16 +32,14 @@ public enum GADBannerSize { BANNER }
 
 public class AndroidAdMobController : MonoBehaviour
 {
-	public string adUnitId;
 	public GoogleGender gender;
 	public bool childDirected;
 	public List<string> keywords = new List<string>();
 	public event Action OnInterstitialLoaded;
 	private bool interstitialLoaded;
 
-	public void Init(string id)
+	public void Init(string adUnitId)
 	{
-		adUnitId = id;
 	}
 
 	public void SetGender(GoogleGender value)
@@ -151,12 +149,10 @@ public class AndroidInAppPurchaseManager : MonoBehaviour
 	public static event Action<BillingResult> ActionProductConsumed;
 	public static event Action<BillingResult> ActionBillingSetupFinished;
 	public static event Action<BillingResult> ActionRetrieveProducsFinished;
-	public List<string> products = new List<string>();
 	public AndroidInventory inventory = new AndroidInventory();
 
 	public void AddProduct(string sku)
 	{
-		products.Add(sku);
 	}
 
 	public void loadStore(string base64EncodedPublicKey)
