@@ -119,6 +119,7 @@ public static class Program
 	{
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
+		GameObject other = words.Length > 2 ? GameObject.Find(words[2]) : null;
 		KeyCode key = KeyCode.Escape;
 		switch (words[0]) {
 			case "wait" when words.Length > 1 && Argument(words[1]) is not string:
@@ -127,8 +128,8 @@ public static class Program
 			case "send" when target != null && words.Length > 2:
 				target.SendMessage(words[2], words.Length > 3 ? Argument(words[3]) : null);
 				break;
-			case "hit" when target != null && words.Length > 2 && GameObject.Find(words[2]) != null:
-				target.SendMessage("OnCollisionEnter2D", new Collision2D(GameObject.Find(words[2])));
+			case "hit" when target != null && other != null:
+				target.SendMessage("OnCollisionEnter2D", new Collision2D(other));
 				break;
 			case "key" when words.Length > 1 && Enum.TryParse(words[1], out key):
 				Engine.PressKey(key);
