@@ -51,12 +51,12 @@ public class BGAd: UnityEngine.MonoBehaviour
 	}
 
 	/// <summary>
-	/// banner is assigned only in CreateBanner, so the banner methods expect CreateBanner to have
-	/// run first.
+	/// banner is assigned only in CreateBanner, so BannerShow and BannerRefresh expect CreateBanner
+	/// to have run first.
 	/// </summary>
 	public void BannerHide(){
-		// Hides only a banner that has loaded and is currently visible.
-		if (banner.IsLoaded && banner.IsOnScreen) {
+		// Hides only a banner that exists, has loaded and is currently visible.
+		if (banner != null && banner.IsLoaded && banner.IsOnScreen) {
 			banner.Hide ();
 		}
 
@@ -77,8 +77,12 @@ public class BGAd: UnityEngine.MonoBehaviour
 		SA_Singleton<AndroidAdMobController>.Instance.StartInterstitialAd ();
 	}
 	public void CreateBanner(){
-		// Anchored at the bottom centre with the standard banner size. Each call creates a new
-		// banner.
+		// Anchored at the bottom centre with the standard banner size. A banner made by an earlier
+		// call is shown again instead of being replaced.
+		if (banner != null) {
+			BannerShow ();
+			return;
+		}
 		banner = SA_Singleton<AndroidAdMobController>.Instance.CreateAdBanner (UnityEngine.TextAnchor.LowerCenter, GADBannerSize.BANNER);
 		// With ShowOnLoad the banner appears as soon as it loads, without a BannerShow call.
 		banner.ShowOnLoad = true;

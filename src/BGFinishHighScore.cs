@@ -12,14 +12,15 @@ public class BGFinishHighScore: UnityEngine.MonoBehaviour
 		label = gameObject.GetComponent<UnityEngine.UI.Text>();
 		
 		int new_highscore = BoxBehaviourScript.deaths;
-		int old_highscore = UnityEngine.PlayerPrefs.GetInt(pref_highscore, 0);
+		int old_highscore = UnityEngine.PlayerPrefs.GetInt(pref_highscore, new_highscore);
 		
-		// The label shows the larger of this run's deaths and the stored "highscore". The stored
-		// value is not written here.
-		if(new_highscore > old_highscore)
+		// Fewer deaths is better: the label shows the smaller of this run's deaths and the stored
+		// "highscore", and that best is stored.
+		if(new_highscore < old_highscore)
 		{
 			old_highscore = new_highscore;
 		}
+		UnityEngine.PlayerPrefs.SetInt(pref_highscore, old_highscore);
 
 		label.text = "Your highscore is " + old_highscore.ToString() + " .";
 

@@ -87,6 +87,7 @@ public class BoxBehaviourScript : MonoBehaviour {
 			}
 			AudioMusicScript.Instance.kill = true;
 
+			PlayerPrefs.SetInt( pref_score, deaths );
 			PlayerPrefs.SetInt( pref_cont, Application.loadedLevel );
 			Application.LoadLevel(0);
 		}
@@ -227,14 +228,14 @@ public class BoxBehaviourScript : MonoBehaviour {
 		yield return null;
 	}
 
-	void OnApplicationPause () {
+	void OnApplicationPause ( bool paused ) {
 		
 		PlayerPrefs.SetInt( pref_score, deaths );
 
 		//Store Level
 		PlayerPrefs.SetInt( pref_cont, Application.loadedLevel );
 
-		if ( BGUnityAnalytics.Instance != null ) {
+		if ( paused && BGUnityAnalytics.Instance != null ) {
 			BGUnityAnalytics.Instance.LogEvent( BGUnityAnalytics.CATEGORY_PROGRESSION,
 			                                   BGUnityAnalytics.EVENT_ACTION_EXIT,
 			                                   string.Empty,

@@ -98,8 +98,9 @@ public class GameTests
 	public void BoughtNoAdsStopsBannersAndUnpaidPurchaseFails()
 	{
 		SA_Singleton<AndroidInAppPurchaseManager>.Instance.inventory.purchases.Add(new GooglePurchaseTemplate { SKU = BGInAppPurchase.PRODUCT_ID_NO_ADS });
-		Run("wait 2.2", "send Canvas OnButtonClick 101", "wait 0.1");
+		Run("wait 2.2", "send Canvas OnButtonClick 101", "wait 0.1", "send Canvas OnButtonClick 200", "send Canvas OnButtonClick 203");
 		Assert.DoesNotContain("banner shown", Out);
+		Assert.Equal(1, Application.loadedLevel);
 
 		Program.Start();
 		Run("wait 2.2", "send Canvas OnButtonClick 107", "wait 0.1", "send Canvas OnButtonClick 101", "wait 0.1");
@@ -237,9 +238,9 @@ public class GameTests
 		Assert.Equal(new long[] { 5 }, SA_Singleton<GooglePlayManager>.Instance.scores[BGPlayServices.LEADERBOARD]);
 
 		Program.Start();
-		PlayerPrefs.SetInt("highscore", 50);
+		PlayerPrefs.SetInt("highscore", 2);
 		Finish(5);
-		Assert.Equal("Your highscore is 50 .", Find<UnityEngine.UI.Text>("HighScore").text);
+		Assert.Equal("Your highscore is 2 .", Find<UnityEngine.UI.Text>("HighScore").text);
 		Assert.Equal(new long[] { 5 }, SA_Singleton<GooglePlayManager>.Instance.scores[BGPlayServices.LEADERBOARD]);
 	}
 
