@@ -36,7 +36,7 @@ public class BGShare : MonoBehaviour {
 	{
 		// Message order is title, caller text, both store links, then tags, each followed by a
 		// newline and a space.
-		msg = "Quby Jump" + "\n " +
+		msg = title + "\n " +
 			msg + "\n " +
 			linkPlay + "\n " +
 			linkStore + "\n " +
