@@ -6,14 +6,14 @@ public class Wall2BehaviourScript : MonoBehaviour {
 	private Vector2 speedDown;
 	private float initY;
 	private float finY;
-	private bool took;
+	private bool movingUp;
 
 	/// <summary>
 	/// Rises 2 units at 3 units/s, then sinks back to the start, forever. It can pass each end by
 	/// one frame's step before turning.
 	/// </summary>
 	void Start () {
-		took = true;
+		movingUp = true;
 		speedUp = new Vector2( 0, 3 );
 		speedDown = new Vector2( 0, -3 );
 		initY = transform.position.y;
@@ -21,7 +21,7 @@ public class Wall2BehaviourScript : MonoBehaviour {
 	}
 
 	void Update () {
-		if ( took ) {
+		if ( movingUp ) {
 			Up();
 		} else {
 			Down();
@@ -32,13 +32,13 @@ public class Wall2BehaviourScript : MonoBehaviour {
 		if(transform.position.y < finY)
 			transform.Translate(speedUp * Time.deltaTime);	
 		else
-			took = false;
+			movingUp = false;
 	}
 	
 	void Down () {
 		if( transform.position.y > initY )
 			transform.Translate(speedDown * Time.deltaTime);
 		else
-			took = true;
+			movingUp = true;
 	}
 }

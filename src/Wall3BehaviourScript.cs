@@ -6,14 +6,14 @@ public class Wall3BehaviourScript : MonoBehaviour {
 	private Vector2 speedRight;
 	private float initX;
 	private float finX;
-	private bool took;
+	private bool movingLeft;
 
 	/// <summary>
 	/// Moves 2 units left at 3 units/s, then back to the start, forever. It can pass each end by
 	/// one frame's step.
 	/// </summary>
 	void Start () {
-		took = true;
+		movingLeft = true;
 		speedLeft = new Vector2(-3, 0);
 		speedRight = new Vector2( 3, 0);
 		initX = transform.position.x;
@@ -21,7 +21,7 @@ public class Wall3BehaviourScript : MonoBehaviour {
 	}
 	
 	void Update () {
-		if (took) {
+		if (movingLeft) {
 			Left ();
 		} else {
 			Right ();
@@ -32,13 +32,13 @@ public class Wall3BehaviourScript : MonoBehaviour {
 		if (transform.position.x > finX)
 			transform.Translate (speedLeft * Time.deltaTime);	
 		else
-			took = false;
+			movingLeft = false;
 	}
 
 	void Right () {
 		if (transform.position.x < initX)
 			transform.Translate (speedRight * Time.deltaTime);
 		else
-			took = true;
+			movingLeft = true;
 	}
 }
